@@ -73,7 +73,7 @@ namespace Bombas.Classes
                 textura = textura2;
 
             float[] periodo = new float[2];
-            if (tipo == BombasManager.Cores.Vermelho)
+            if (tipo == BombasManager.Cores.Azul)
             {
                 periodo[0] = 2.5f;
                 periodo[1] = 3.5f;
