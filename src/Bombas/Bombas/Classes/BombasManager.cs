@@ -241,7 +241,7 @@ namespace Bombas.Classes
             // bate nos limites horizontais da janela
             if (position.X < radius)
                 velocity.X = (float)Math.Abs(velocity.X);
-            else if (position.X > creationArea.Height - radius)
+            else if (position.X > game.Viewport.Height - radius)
                 velocity.X = (float)-Math.Abs(velocity.X);
 
             // bate nos limites verticais da janela
