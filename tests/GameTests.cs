@@ -106,7 +106,16 @@ namespace Bombas.Tests
             Assert.True(WaitFor("BombaExplosaoGrande", 1));
             Assert.True(WaitFor("VidaVazia", 1));
 
+            // A burst bomb that is updated again before it leaves the list, as a collision does, bursts only once.
             BombasManager bombasManager = ((GamePage)app.RootFrame.Content).BombasManager;
+            Assert.True(WaitFor("BombaExplosaoGrande", 6));
+            Drawn burst = Frame.First(d => d.Asset == "BombaExplosaoGrande");
+            Bomba bomba = bombasManager.touchedBomba(new System.Windows.Point(burst.Bounds.X + 50, burst.Bounds.Y + 50));
+            bomba.Update(TimeSpan.FromSeconds(1));
+            bomba.Update(TimeSpan.FromSeconds(1));
+            Phone.Act(app, "wait 0.1");
+            Assert.Equal(2, Assets.Count(a => a == "VidaVazia"));
+
             Vector2 velocity = new Vector2(1, 0);
             bombasManager.CheckColisionBox(new Vector2(500, 100), ref velocity, 27);
             Assert.Equal(1, velocity.X);

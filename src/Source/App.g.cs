@@ -8,7 +8,7 @@ namespace Bombas
     {
         public void InitializeComponent()
         {
-            Application.LoadComponent(this, new Uri("/Bombas;component/Source/App.xaml", UriKind.Relative));
+            Application.LoadComponent(this, new Uri("/Bombas;component/App.xaml", UriKind.Relative));
         }
     }
 }

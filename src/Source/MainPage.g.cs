@@ -11,7 +11,7 @@ namespace Bombas
 
         public void InitializeComponent()
         {
-            Application.LoadComponent(this, new Uri("/Bombas;component/Source/MainPage.xaml", UriKind.Relative));
+            Application.LoadComponent(this, new Uri("/Bombas;component/MainPage.xaml", UriKind.Relative));
             textBlockScore = (TextBlock)FindName("textBlockScore");
         }
     }

@@ -11,7 +11,7 @@ namespace Bombas
 
         public void InitializeComponent()
         {
-            Application.LoadComponent(this, new Uri("/Bombas;component/Source/ScoresPage.xaml", UriKind.Relative));
+            Application.LoadComponent(this, new Uri("/Bombas;component/ScoresPage.xaml", UriKind.Relative));
             ContentPanel = (Grid)FindName("ContentPanel");
         }
     }

@@ -20,6 +20,7 @@ namespace Bombas.Classes
         protected int vidas;
         protected int pontuacao;
         protected bool perdeu;
+        protected bool voltou;
 
         protected GamePage game;
 
@@ -40,6 +41,7 @@ namespace Bombas.Classes
             vidas = vidasMax;
             pontuacao = 0;
             perdeu = false;
+            voltou = false;
             
             tempo = 0;
         }
@@ -74,8 +76,9 @@ namespace Bombas.Classes
         {
             tempo += (float)dt.TotalSeconds;
 
-            if(perdeu && tempo - tempoPerdeu > 3 && game.NavigationService.CanGoBack) 
+            if(perdeu && tempo - tempoPerdeu > 3 && game.NavigationService.CanGoBack && !voltou) 
             {
+                voltou = true;
                 MainPage.Instance.myDataSource.LastScore = pontuacao;
                 game.NavigationService.GoBack();
             }

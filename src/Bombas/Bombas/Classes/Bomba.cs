@@ -31,6 +31,7 @@ namespace Bombas.Classes
         protected bool altered;
 
         protected float tempoDeExplosao;
+        protected bool removida;
 
         // parte para gerar bolinhas aleatoriamente
         protected static Random random = new Random((int)DateTime.Now.Ticks);
@@ -103,6 +104,7 @@ namespace Bombas.Classes
             tempoDeVida = 0;
 
             altered = false;
+            removida = false;
 
             frequencia = 0.7f;
 
@@ -115,7 +117,10 @@ namespace Bombas.Classes
                 return;
 
             if (args.Caixa.Tipo == args.SelectedBomba.Tipo)
+            {
+                removida = true;
                 bombasManager.Remove(this);
+            }
 
             else
                 tempoDeVida = tempoDeVidaMax + 0.001f;
@@ -149,8 +154,9 @@ namespace Bombas.Classes
                 altered = true;
             }
             
-            else if (tempoDeVida > tempoDeVidaMax + 4 * tempoDeExplosao)
+            else if (tempoDeVida > tempoDeVidaMax + 4 * tempoDeExplosao && !removida)
             {
+                removida = true;
                 game.fireOnBombaExploded(this);
                 bombasManager.Remove(this);
             }                
