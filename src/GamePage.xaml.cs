@@ -151,13 +151,13 @@ namespace Bombas
 
             float rx = 190, ry = 280;
             
-            if (Math.Pow((double)(x / rx), 2) + Math.Pow((double)((y - viewport.Width) / ry), 2) < 1)
+            if (Math.Pow(x / rx, 2) + Math.Pow((y - viewport.Width) / ry, 2) < 1)
             {
                 if (OnBombaNaCaixaEventHandler != null)
                     OnBombaNaCaixaEventHandler(this, new BombaNaCaixaArgs(caixaAzul, selectedBomba));
             }
 
-            else if (Math.Pow((double)((x - viewport.Height) / rx), 2) + Math.Pow((double)((y - viewport.Width) / ry), 2) < 1)
+            else if (Math.Pow((x - viewport.Height) / rx, 2) + Math.Pow((y - viewport.Width) / ry, 2) < 1)
             {
                 if (OnBombaNaCaixaEventHandler != null)
                     OnBombaNaCaixaEventHandler(this, new BombaNaCaixaArgs(caixaBranca, selectedBomba));

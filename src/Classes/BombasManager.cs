@@ -240,15 +240,15 @@ namespace Bombas.Classes
 
             // bate nos limites horizontais da janela
             if (position.X < radius)
-                velocity.X = (float)Math.Abs(velocity.X);
+                velocity.X = Math.Abs(velocity.X);
             else if (position.X > game.Viewport.Height - radius)
-                velocity.X = (float)-Math.Abs(velocity.X);
+                velocity.X = -Math.Abs(velocity.X);
 
             // bate nos limites verticais da janela
             if (position.Y < creationArea.Y)
-                velocity.Y = (float)Math.Abs(velocity.Y);
+                velocity.Y = Math.Abs(velocity.Y);
             else if (position.Y > creationArea.Y + creationArea.Height)
-                velocity.Y = (float)-Math.Abs(velocity.Y);
+                velocity.Y = -Math.Abs(velocity.Y);
         }
 
         public Bomba touchedBomba(System.Windows.Point point)
