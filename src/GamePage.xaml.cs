@@ -133,7 +133,7 @@ namespace Bombas
 
                     case TouchAction.Up:
 
-                        CheckIsInsideCoffin(selectedBomba);
+                        CheckIsInsideCaixa(selectedBomba);
                         selectedBomba = null;
                         break;
 
@@ -141,7 +141,7 @@ namespace Bombas
             }
         }
 
-        private void CheckIsInsideCoffin(Bomba selectedBomba)
+        private void CheckIsInsideCaixa(Bomba selectedBomba)
         {
             if (selectedBomba == null)
                 return;
