@@ -108,7 +108,7 @@ namespace Bombas.Classes
         }
         private Vector2 Position(float caixasWidth, int i)
         {
-            return new Vector2(caixasWidth + ((vidaTexture.Width+5)) * (i), 5);
+            return new Vector2(caixasWidth + (vidaTexture.Width+5) * i, 5);
         }
     }
 }
